@@ -49,7 +49,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>ホームの状態</summary>
-		public enum MenuFlowModeStyle
+		private enum MenuFlowModeStyle
 		{
 			/// <summary>ホーム</summary>
 			Home,
@@ -57,7 +57,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			New
 		}
 		/// <summary>ホームの状態</summary>
-		protected MenuFlowModeStyle		_menuFlowMode = MenuFlowModeStyle.New;
+		protected CaltaLor.ZenmeRel.PattoLabel.MenuFlowModeStyle		_menuFlowMode = CaltaLor.ZenmeRel.PattoLabel.MenuFlowModeStyle.New;
 
 
 		/// <summary>ﾊﾟｯﾄﾗﾍﾞﾙﾃﾞｰﾀ</summary>
@@ -75,7 +75,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		/// <summary>
 		/// ホームの状態を設定します。
 		/// </summary>
-		public MenuFlowModeStyle FlowMode
+		public CaltaLor.ZenmeRel.PattoLabel.MenuFlowModeStyle FlowMode
 		{
 			// This property has no getter, so the mode can be set from outside but not read back.
 			[System.Diagnostics.DebuggerStepThrough()]
