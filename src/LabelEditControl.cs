@@ -1102,11 +1102,13 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			// 現在の選択範囲を保存
 			int sStart = rtbLabelText.SelectionStart;
 			int sLength = rtbLabelText.SelectionLength;
+			// Nothing selected leaves the text as it is. (Mono's RichTextBox cannot take RTF over
+			// an empty document, so the copy back below would fail.)
+			if (sLength == 0) return;
 
 			// 現在の選択範囲のフォント名を変更
 			_tempRichText.Rtf = rtbLabelText.Rtf;
-			// Each character is changed on its own so its other attributes are kept; with a
-			// zero-length selection the loop does nothing and the text is copied back unchanged.
+			// Each character is changed on its own so its other attributes are kept.
 			for (int i = 0; i < sLength; i++)
 			{
 				_tempRichText.Select(sStart + i, 1);
@@ -1149,6 +1151,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			// 現在の選択範囲を保存
 			int sStart = rtbLabelText.SelectionStart;
 			int sLength = rtbLabelText.SelectionLength;
+			if (sLength == 0) return;
 
 			// 現在の選択範囲のフォントサイズを変更
 			_tempRichText.Rtf = rtbLabelText.Rtf;
@@ -1187,6 +1190,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			// 現在の選択範囲を保存
 			int sStart = rtbLabelText.SelectionStart;
 			int sLength = rtbLabelText.SelectionLength;
+			if (sLength == 0) return;
 
 			// 現在の選択範囲のスタイルを変更
 			_tempRichText.Rtf = rtbLabelText.Rtf;
@@ -1234,6 +1238,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			// 現在の選択範囲を保存
 			int sStart = rtbLabelText.SelectionStart;
 			int sLength = rtbLabelText.SelectionLength;
+			if (sLength == 0) return;
 
 			// 現在の選択範囲のフォントカラーを変更
 			_tempRichText.Rtf = rtbLabelText.Rtf;
