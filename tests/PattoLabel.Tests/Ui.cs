@@ -43,7 +43,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 
 		/// <summary>
 		/// Answers the next modal dialogs in turn, one step each, while the code under test waits
-		/// in ShowDialog. The texts of the message boxes seen are collected in Messages.
+		/// in ShowDialog. The texts of the message boxes (Mono's MessageBoxForm) go to Messages.
 		/// </summary>
 		public static void Answer(params Action<Form>[] steps)
 		{
@@ -55,7 +55,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !handled.Contains(f));
 				if (dialog == null) return;
 				handled.Add(dialog);
-				Messages.Add(string.Join(" ", AllControls(dialog).OfType<Label>().Select(l => l.Text)) + dialog.Text);
+				FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+				if (text != null) Messages.Add((string)text.GetValue(dialog));
 				queue.Dequeue()(dialog);
 				if (queue.Count == 0) timer.Stop();
 			};
@@ -78,7 +79,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		{
 			return dialog =>
 			{
-				dialog.Controls.OfType<ComboBox>().First().Text = path;
+				dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
 				dialog.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
 			};
 		}
