@@ -47,6 +47,12 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 			// Two 12pt lines are about 40 pixels tall at 96 dpi, at the top of the label.
 			Assert.InRange(first, 0, 10);
 			Assert.InRange(last, 20, 50);
+
+			// Right-aligned text is drawn at the right of the label.
+			new LabelData(0, 0, 60, 30, 2, 2) { Rtf = Lines(2).Replace("\\f0\\fs24", "\\qr\\f0\\fs24") }.CaptureLabel(out image);
+			bitmap = (Bitmap)image;
+			Assert.Equal(0, DarkRows(bitmap, new Rectangle(0, 0, bitmap.Width / 2, bitmap.Height), out first, out last));
+			Assert.True(DarkRows(bitmap, new Rectangle(bitmap.Width / 2, 0, bitmap.Width / 2, bitmap.Height), out first, out last) > 10);
 		}
 
 		[Fact]
