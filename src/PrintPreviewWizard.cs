@@ -744,6 +744,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 		private void nudPrintPositionLeft_Validated(object sender, EventArgs e)
 		{
+			// Mono validates every control of a form that closes, also these spinners while
+			// another step shows and there is no preview data.
+			if (_printPattoLabelData == null) return;
 			// The absolute position is the spinner value plus the template position. For example,
 			// 1.5 plus 2.0 gives 3.5. It is written to both the copy and the source data, so the
 			// adjustment is kept when saving.
@@ -752,6 +755,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 		private void nudPrintPositionTop_Validated(object sender, EventArgs e)
 		{
+			if (_printPattoLabelData == null) return;
 			_printPattoLabelData.PrintPositionTop = _pattoLabelData.PrintPositionTop = (float)nudPrintPositionTop.Value + _printPattoLabelData.TemplateSheetData.PrintPositionTop;
 		}
 

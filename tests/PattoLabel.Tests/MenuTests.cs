@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -29,16 +32,28 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		[Theory]
 		[InlineData(MenuFlowModeStyle.New)]
 		[InlineData(MenuFlowModeStyle.ImportNew)]
-		public void NewFlowsStartAtTheTemplateStep(MenuFlowModeStyle mode)
+		public void NewFlowsStartAtTheTemplateStepAndClose(MenuFlowModeStyle mode)
 		{
+			List<Exception> errors = new List<Exception>();
+			ThreadExceptionEventHandler handler = (s, e) => errors.Add(e.Exception);
+			Application.ThreadException += handler;
 			using (WizardForm wizard = new WizardForm())
 			{
 				wizard.MenuFlowMode = mode;
-				wizard.Show();
-				Ui.Pump();
-				WizardBase shown = wizard.Controls.OfType<WizardBase>().Single(w => w.Visible);
+				WizardBase shown = null;
+				bool backVisible = true;
+				// Shown as the menu shows it; closing validates every step's controls under Mono.
+				Ui.Answer(dialog =>
+				{
+					shown = dialog.Controls.OfType<WizardBase>().Single(w => w.Visible);
+					backVisible = shown.BackButtonVisible;
+					dialog.Close();
+				});
+				wizard.ShowDialog();
+				Application.ThreadException -= handler;
 				Assert.IsType<TemplateSelectWizard>(shown);
-				Assert.False(shown.BackButtonVisible);
+				Assert.False(backVisible);
+				Assert.Empty(errors);
 			}
 		}
 	}
