@@ -12,26 +12,13 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 {
 	public class PrintPreviewTests
 	{
-		static string Text(string text)
-		{
-			return "{\\rtf1\\ansi{\\fonttbl{\\f0 DejaVu Sans;}}\\f0\\fs20 " + text + "\\par }";
-		}
-
 		/// <summary>Two sheets of the 12-label template: L0 to L11 on the first, L12 to L21 on the second.</summary>
 		static PattoLabelData TwoSheets()
 		{
 			PattoLabelData data = new PattoLabelData(Ui.Template("A4-2x6.plt"));
 			data.SheetDatas.Add(data.TemplateSheetData.Copy());
-			for (int i = 0; i < 22; i++) data.SheetDatas[i / 12].LabelDatas[i % 12].Rtf = Text("L" + i);
+			for (int i = 0; i < 22; i++) data.SheetDatas[i / 12].LabelDatas[i % 12].Rtf = Ui.Rtf("L" + i);
 			return data;
-		}
-
-		static string TextOf(LabelData label)
-		{
-			using (RichTextBox box = new RichTextBox { Rtf = label.Rtf })
-			{
-				return box.Text.Trim();
-			}
 		}
 
 		static PrintPreviewWizard ShowPreviewStep(Form host, PattoLabelData data)
@@ -82,13 +69,13 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				Ui.Click(wizard, "btnStartPosition");
 				PattoLabelData shifted = Ui.Field<PattoLabelData>(wizard, "_printPattoLabelData");
 				Assert.Equal(3, shifted.SheetDatas.Count);
-				Assert.Equal("", TextOf(shifted.SheetDatas[0].LabelDatas[2]));
-				Assert.Equal("L0", TextOf(shifted.SheetDatas[0].LabelDatas[3]));
-				Assert.Equal("L9", TextOf(shifted.SheetDatas[1].LabelDatas[0]));
-				Assert.Equal("L21", TextOf(shifted.SheetDatas[2].LabelDatas[0]));
+				Assert.Equal("", Ui.TextOf(shifted.SheetDatas[0].LabelDatas[2]));
+				Assert.Equal("L0", Ui.TextOf(shifted.SheetDatas[0].LabelDatas[3]));
+				Assert.Equal("L9", Ui.TextOf(shifted.SheetDatas[1].LabelDatas[0]));
+				Assert.Equal("L21", Ui.TextOf(shifted.SheetDatas[2].LabelDatas[0]));
 				Assert.Equal("2/3", page.Text);
 				// The data that is saved keeps its own start.
-				Assert.Equal("L0", TextOf(wizard.PattoLabelData.SheetDatas[0].LabelDatas[0]));
+				Assert.Equal("L0", Ui.TextOf(wizard.PattoLabelData.SheetDatas[0].LabelDatas[0]));
 			}
 		}
 
@@ -113,7 +100,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				PattoLabelData reopened = new PattoLabelData(saved);
 				Assert.Equal(2, reopened.SheetDatas.Count);
 				Assert.Equal(1.5f, reopened.PrintPositionLeft);
-				Assert.Equal("L21", TextOf(reopened.SheetDatas[1].LabelDatas[9]));
+				Assert.Equal("L21", Ui.TextOf(reopened.SheetDatas[1].LabelDatas[9]));
 
 				Ui.Answer(Ui.Press("OK"), Ui.Press("OK"));
 				Ui.Click(wizard, "btnPrint");

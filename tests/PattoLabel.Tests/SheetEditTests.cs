@@ -8,17 +8,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 {
 	public class SheetEditTests
 	{
-		static string Text(string text)
-		{
-			return "{\\rtf1\\ansi{\\fonttbl{\\f0 DejaVu Sans;}}\\f0\\fs20 " + text + "\\par }";
-		}
-
 		static bool Holds(LabelData label, string text)
 		{
-			using (RichTextBox box = new RichTextBox { Rtf = label.Rtf })
-			{
-				return box.Text.Contains(text);
-			}
+			return Ui.TextOf(label).Contains(text);
 		}
 
 		static SheetEditWizard ShowSheetStep(Form host, PattoLabelData data)
@@ -35,7 +27,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		public void SheetStepEditsSheetsAndLabelsWithUndo()
 		{
 			PattoLabelData data = new PattoLabelData(Ui.Template("A4-2x6.plt"));
-			data.SheetDatas[0].LabelDatas[0].Rtf = Text("First");
+			data.SheetDatas[0].LabelDatas[0].Rtf = Ui.Rtf("First");
 			using (Form host = new Form { ClientSize = new Size(840, 690) })
 			{
 				SheetEditWizard wizard = ShowSheetStep(host, data);
@@ -84,7 +76,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		public void DoubleClickedLabelIsEditedInLabelEditForm(string button, bool edited)
 		{
 			PattoLabelData data = new PattoLabelData(Ui.Template("A4-2x6.plt"));
-			data.SheetDatas[0].LabelDatas[4].Rtf = Text("Before");
+			data.SheetDatas[0].LabelDatas[4].Rtf = Ui.Rtf("Before");
 			using (Form host = new Form { ClientSize = new Size(840, 690) })
 			{
 				SheetEditWizard wizard = ShowSheetStep(host, data);

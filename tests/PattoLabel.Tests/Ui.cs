@@ -90,6 +90,19 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 			return dialog => AllControls(dialog).OfType<Button>().First(b => b.Text == text).PerformClick();
 		}
 
+		public static string Rtf(string text)
+		{
+			return "{\\rtf1\\ansi{\\fonttbl{\\f0 DejaVu Sans;}}\\f0\\fs20 " + text + "\\par }";
+		}
+
+		public static string TextOf(LabelData label)
+		{
+			using (RichTextBox box = new RichTextBox { Rtf = label.Rtf })
+			{
+				return box.Text.Trim();
+			}
+		}
+
 		public static SheetData Template(string name)
 		{
 			return new SheetData(Path.Combine(ProgramDir, "Template", name));
