@@ -28,7 +28,6 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		/// </summary>
 		public GraphicsUnit PageUnit
 		{
-			get { return _graphics.PageUnit; }
 			set { _graphics.PageUnit = value; }
 		}
 

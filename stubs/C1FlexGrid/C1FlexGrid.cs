@@ -90,7 +90,6 @@ namespace C1.Win.C1FlexGrid
 		/// <summary>The program only unbinds the grid (null), which empties it.</summary>
 		public object DataSource
 		{
-			get { return null; }
 			set { Load(new List<object[]>()); }
 		}
 
