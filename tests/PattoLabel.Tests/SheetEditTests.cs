@@ -70,6 +70,28 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 			}
 		}
 
+		[Fact]
+		public void SheetStepRefusesToGoOnWithAnOverflowingLabel()
+		{
+			PattoLabelData data = new PattoLabelData(Ui.Template("A4-2x6.plt"));
+			data.SheetDatas[0].LabelDatas[5].Rtf = Ui.Rtf(string.Join("\\par ", Enumerable.Range(0, 20)));
+			using (Form host = new Form { ClientSize = new Size(840, 690) })
+			{
+				SheetEditWizard wizard = ShowSheetStep(host, data);
+				bool next = false;
+				wizard.NextButtonClick += (s, e) => next = true;
+				Ui.Messages.Clear();
+				Ui.Answer(Ui.Press("OK"));
+				Ui.Click(wizard, "btnNext");
+				Assert.False(next);
+				Assert.StartsWith("データがはみ出しているラベルがあります。", Ui.Messages.Single());
+
+				data.SheetDatas[0].LabelDatas[5].Rtf = Ui.Rtf("short");
+				Ui.Click(wizard, "btnNext");
+				Assert.True(next);
+			}
+		}
+
 		[Theory]
 		[InlineData("OK", true)]
 		[InlineData("キャンセル", false)]
