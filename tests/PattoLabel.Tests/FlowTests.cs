@@ -14,9 +14,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 			PattoLabelData saved = new PattoLabelData(Ui.Template("A4-2x6.plt"));
 			saved.ImportColumnDatas.Add(new ImportColumnData(0, "Name"));
 			saved.ImportRtf = "{\\rtf1\\ansi{\\fonttbl{\\f0 DejaVu Sans;}}\\f0\\fs20 <<Name>>\\par }";
-			string pld = Path.Combine(Path.GetTempPath(), "PattoLabelTests", "layout.pld");
-			Directory.CreateDirectory(Path.GetDirectoryName(pld));
-			File.Delete(pld);
+			string pld = Path.Combine(Directory.CreateDirectory(Ui.NewFolder()).FullName, "layout.pld");
 			Assert.True(saved.WritePattoLabelData(pld));
 
 			using (WizardForm wizard = new WizardForm())

@@ -13,7 +13,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 	{
 		public MenuTests()
 		{
-			Common.TemplateDirectory = Path.Combine(Path.GetTempPath(), "PattoLabelTests", "Template");
+			// Not made yet: the menu's load makes it, as on the program's first start.
+			Common.TemplateDirectory = Path.Combine(Ui.NewFolder(), "Template");
 		}
 
 		[Fact]
@@ -30,30 +31,32 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		}
 
 		[Theory]
-		[InlineData(MenuFlowModeStyle.New)]
-		[InlineData(MenuFlowModeStyle.ImportNew)]
-		public void NewFlowsStartAtTheTemplateStepAndClose(MenuFlowModeStyle mode)
+		[InlineData("btnNew")]
+		[InlineData("btnImportNew")]
+		public void NewFlowsStartAtTheTemplateStepAndClose(string button)
 		{
 			List<Exception> errors = new List<Exception>();
 			ThreadExceptionEventHandler handler = (s, e) => errors.Add(e.Exception);
 			Application.ThreadException += handler;
-			using (WizardForm wizard = new WizardForm())
+			using (MainManuForm menu = new MainManuForm())
 			{
-				wizard.MenuFlowMode = mode;
+				menu.Show();
+				Ui.Pump();
 				WizardBase shown = null;
 				bool backVisible = true;
-				// Shown as the menu shows it; closing validates every step's controls under Mono.
+				// Closing validates every step's controls under Mono.
 				Ui.Answer(dialog =>
 				{
 					shown = dialog.Controls.OfType<WizardBase>().Single(w => w.Visible);
 					backVisible = shown.BackButtonVisible;
 					dialog.Close();
 				});
-				wizard.ShowDialog();
+				Ui.Click(menu, button);
 				Application.ThreadException -= handler;
 				Assert.IsType<TemplateSelectWizard>(shown);
 				Assert.False(backVisible);
 				Assert.Empty(errors);
+				Assert.True(menu.Visible);
 			}
 		}
 	}

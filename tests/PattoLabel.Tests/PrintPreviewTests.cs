@@ -85,9 +85,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 			string pdfFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
 			Directory.CreateDirectory(pdfFolder);
 			DateTime start = DateTime.Now.AddSeconds(-1);
-			string saved = Path.Combine(Path.GetTempPath(), "PattoLabelTests", "saved.pld");
-			Directory.CreateDirectory(Path.GetDirectoryName(saved));
-			File.Delete(saved);
+			string saved = Path.Combine(Directory.CreateDirectory(Ui.NewFolder()).FullName, "saved.pld");
 			using (Form host = new Form { ClientSize = new Size(840, 690) })
 			{
 				PrintPreviewWizard wizard = ShowPreviewStep(host, TwoSheets());

@@ -10,9 +10,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		[Fact]
 		public void TemplateStepListsTemplatesAndHandsOnTheChosenSheet()
 		{
-			string folder = Path.Combine(Path.GetTempPath(), "PattoLabelTests", "Templates");
-			if (Directory.Exists(folder)) Directory.Delete(folder, true);
-			Directory.CreateDirectory(folder);
+			string folder = Directory.CreateDirectory(Ui.NewFolder()).FullName;
 			foreach (string file in Directory.GetFiles(Path.Combine(Ui.ProgramDir, "Template")))
 			{
 				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
@@ -51,8 +49,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		[Fact]
 		public void IniFileFollowsThePrivateProfileRules()
 		{
-			string file = Path.Combine(Path.GetTempPath(), "PattoLabelTests", "rules.ini");
-			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			string file = Path.Combine(Directory.CreateDirectory(Ui.NewFolder()).FullName, "rules.ini");
 			File.WriteAllText(file, "; comment\n[Other]\nName=wrong\n[ Catalog ]\n;Name=commented\n  name  =  \"  Quoted value \"  \nCount = 42mm\nMinus=-5\nEmpty=\n");
 
 			Assert.Equal("  Quoted value ", IniFile.GetString("catalog", "NAME", "default", file));

@@ -16,6 +16,12 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		public static readonly string DataDir = Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "Data");
 		public static readonly string ProgramDir = Path.GetDirectoryName(typeof(SheetData).Assembly.Location);
 
+		/// <summary>A folder of the test's own under the temp folder, not made yet.</summary>
+		public static string NewFolder()
+		{
+			return Path.Combine(Path.GetTempPath(), "PattoLabelTests", Guid.NewGuid().ToString("N"));
+		}
+
 		public static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
