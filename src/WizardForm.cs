@@ -450,9 +450,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		/// </summary>
 		private void Wizard_MainMenuButtonClick(object sender, System.EventArgs e)
 		{
-			// No result is set here, so the Closing handler decides whether to ask based on the
-			// current DialogResult.
-			this.Close();
+			// Cancel closes the modal wizard, and the Closing handler asks first; No keeps it open.
+			this.DialogResult = DialogResult.Cancel;
 		}
 
 

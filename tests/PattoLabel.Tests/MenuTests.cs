@@ -59,5 +59,30 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				Assert.True(menu.Visible);
 			}
 		}
+
+		[Fact]
+		public void MainMenuButtonAsksBeforeLeavingTheWizard()
+		{
+			using (MainManuForm menu = new MainManuForm())
+			{
+				menu.Show();
+				Ui.Pump();
+				bool stayed = false;
+				Ui.Messages.Clear();
+				Ui.Answer(wizard =>
+				{
+					WizardBase step = wizard.Controls.OfType<WizardBase>().Single(w => w.Visible);
+					Ui.Answer(Ui.Press("No"));
+					Ui.Click(step, "btnMainMenu");
+					stayed = wizard.Visible && step.Visible;
+					Ui.Answer(Ui.Press("Yes"));
+					Ui.Click(step, "btnMainMenu");
+				});
+				Ui.Click(menu, "btnNew");
+				Assert.True(stayed);
+				Assert.Equal(new[] { "作業途中ですが、メインメニューに戻ってもよろしいですか？", "作業途中ですが、メインメニューに戻ってもよろしいですか？" }, Ui.Messages);
+				Assert.True(menu.Visible);
+			}
+		}
 	}
 }
