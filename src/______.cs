@@ -78,6 +78,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
         wizardPrev.Show();
         wizardPrev.BringToFront();
         wizardCurr.Hide();
+        // Keys go to the shown step: Mono leaves the focus on the hidden one's button.
+        wizardPrev.SelectNextControl( null, true, true, true, true );
 
         _selectedIndex--;
 
@@ -117,6 +119,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
           wizardNext.BringToFront();
           wizardNext.ReLoad();
           wizardCurr.Hide();
+          wizardNext.SelectNextControl( null, true, true, true, true );
         }
         else
         {
