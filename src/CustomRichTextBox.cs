@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Drawing;
@@ -58,6 +59,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
         /// </summary>
         private const string RTF_HEADER = @"{\rtf1\ansi\ansicpg932\deff0\deflang1033\deflangfe1041";
         private const string RTF_IMAGE_POST = "}";
+
+        /// <summary>Mono's RichTextBox names itself in the RTF it writes.</summary>
+        private const string MONO_RTF_GENERATOR = @"{\*\generator Mono RichTextBox;}";
 
         /// <summary>1/100インチをトワips単位に変換する係数</summary>
         private const double anInch = 14.4;
@@ -178,6 +182,95 @@ namespace CaltaLor.ZenmeRel.PattoLabel
             SendMessageA(this.Handle, EM_SETLANGOPTIONS, 0, iFlag);
 
             base.OnHandleCreated(e);
+        }
+        #endregion
+
+        #region [Mono's RTF writer]
+        /// <summary>
+        /// The RTF of the text, with Mono's writer mended (MendMonoRtf); setting is unchanged.
+        /// </summary>
+        public new string Rtf
+        {
+            get { return MendMonoRtf(base.Rtf, this.Text); }
+            set { base.Rtf = value; }
+        }
+
+        /// <summary>
+        /// The RTF of the selection, with Mono's writer mended (MendMonoRtf); setting is unchanged.
+        /// </summary>
+        public new string SelectedRtf
+        {
+            get { return MendMonoRtf(base.SelectedRtf, this.SelectedText); }
+            set { base.SelectedRtf = value; }
+        }
+
+        /// <summary>
+        /// The number of characters selected, as Select counts them. Mono counts a line break in
+        /// the selection as two.
+        /// </summary>
+        public new int SelectionLength
+        {
+            get { return this.SelectedText.Length; }
+            set { base.SelectionLength = value; }
+        }
+
+        /// <summary>
+        /// Mends RTF that Mono's RichTextBox wrote of text: Mono writes a character beyond ASCII
+        /// as \' and its code in hex without padding (名 as \'540D), and its own reader takes two
+        /// digits, so each character from U+0100 up is written as \uN? instead (the two-digit
+        /// ones read back right); and where Mono ends with one \par more than the text has line
+        /// breaks, the last is dropped. RTF that another writer wrote passes unchanged.
+        /// </summary>
+        private static string MendMonoRtf(string rtf, string text)
+        {
+            if (rtf.IndexOf(MONO_RTF_GENERATOR, StringComparison.Ordinal) < 0)
+                return rtf;
+
+            // The escapes stand in the order of the characters, so each is found after the one before.
+            StringBuilder mended = new StringBuilder();
+            int from = 0;
+            foreach (char c in text)
+            {
+                string escape = "\\'" + ((int)c).ToString("X");
+                int at = c < 0x100 ? -1 : rtf.IndexOf(escape, from, StringComparison.Ordinal);
+                if (at < 0)
+                    continue;
+                mended.Append(rtf, from, at - from).Append("\\u").Append((short)c).Append('?');
+                from = at + escape.Length;
+            }
+            rtf = mended.Append(rtf, from, rtf.Length - from).ToString();
+
+            // Mono undoes and redoes a format between characters that were formatted one by one
+            // (\b W\b0 \b o\b0 ...), and its reader drops the format of a one-character run, so
+            // of the control words that stand together in the text only those that change the
+            // format are kept.
+            int body = rtf.IndexOf(MONO_RTF_GENERATOR, StringComparison.Ordinal) + MONO_RTF_GENERATOR.Length;
+            Dictionary<string, string> format = new Dictionary<string, string>();
+            rtf = rtf.Substring(0, body) + Regex.Replace(rtf.Substring(body), @"(?<=(?:^|[^\\])(?:\\\\)*)(?:\\(?!(?:par|pard|line|tab)\b|u-?\d)[a-z]+-?\d* ?)+", m =>
+            {
+                Dictionary<string, string> words = new Dictionary<string, string>();
+                foreach (Match word in Regex.Matches(m.Value, @"\\([a-z]+)-?\d*"))
+                    words[word.Groups[1].Value] = word.Value;
+
+                StringBuilder changes = new StringBuilder();
+                foreach (KeyValuePair<string, string> word in words)
+                {
+                    string now;
+                    if (!format.TryGetValue(word.Key, out now) || now != word.Value)
+                        changes.Append(word.Value);
+                    format[word.Key] = word.Value;
+                }
+                return changes.Length > 0 && m.Value.EndsWith(" ") ? changes.Append(' ').ToString() : changes.ToString();
+            });
+
+            // \par control words, not an escaped backslash followed by "par".
+            MatchCollection pars = Regex.Matches(rtf, @"(?<!\\)(?:\\\\)*\\par\b");
+            if (pars.Count > text.Split('\n').Length - 1)
+            {
+                Match last = pars[pars.Count - 1];
+                rtf = rtf.Remove(last.Index + last.Length - 4, 4);
+            }
+            return rtf;
         }
         #endregion
 

@@ -51,7 +51,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		private System.ComponentModel.IContainer components;
 		private LabelData _labelData = null; // フォームに表示されているデータモデル
 		private string _keepRtf = string.Empty; // テキストが変更されたときに画像の削除を取り消す処理に使用する変数。
-		private RichTextBox _tempRichText = new RichTextBox(); // 文字の書式設定のときに使用。
+		private CustomRichTextBox _tempRichText = new CustomRichTextBox(); // 文字の書式設定のときに使用。
 
         /// <summary>
         /// コンストラクタ。
@@ -756,7 +756,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			// a drag of a picture leaves behind; plain typing skips the comparison.
 			if (rtbLabelText.SelectionType == RichTextBoxSelectionTypes.Object)
 			{
-				using (RichTextBox compareWork = new RichTextBox())
+				using (CustomRichTextBox compareWork = new CustomRichTextBox())
 				{
 					// テキストが変更される前のテキストを一時的に変数に保存しておく。
 					compareWork.Rtf = _keepRtf;

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -7,6 +9,92 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 {
 	public class FlowTests
 	{
+		/// <summary>A wizard in this flow on its template step, with the 12-label template to choose.</summary>
+		static WizardForm StartAtTheTemplateStep(MenuFlowModeStyle mode)
+		{
+			Common.TemplateDirectory = Directory.CreateDirectory(Ui.NewFolder()).FullName;
+			File.Copy(Path.Combine(Ui.ProgramDir, "Template", "A4-2x6.plt"), Path.Combine(Common.TemplateDirectory, "A4-2x6.plt"));
+			WizardForm wizard = new WizardForm { MenuFlowMode = mode };
+			wizard.Show();
+			Ui.Pump();
+			Ui.Find<ListBox>(wizard, "lstTemplateList").SelectedIndex = 0;
+			return wizard;
+		}
+
+		static T Shown<T>(WizardForm wizard) where T : WizardBase
+		{
+			return (T)wizard.Controls.OfType<WizardBase>().Single(w => w.Visible);
+		}
+
+		/// <summary>The text of a label exactly as a RichTextBox reads its RTF.</summary>
+		static string Text(LabelData label)
+		{
+			using (RichTextBox box = new RichTextBox { Rtf = label.Rtf })
+			{
+				return box.Text;
+			}
+		}
+
+		[Fact]
+		public void NewFlowCarriesTheTypedJapaneseLabelToTheSheetAndBack()
+		{
+			using (WizardForm wizard = StartAtTheTemplateStep(MenuFlowModeStyle.New))
+			{
+				Ui.Click(Shown<TemplateSelectWizard>(wizard), "btnNext");
+				LayoutEditWizard layout = Shown<LayoutEditWizard>(wizard);
+				// Keys go to the focused control: the label's text box on the shown step.
+				Control focused = wizard;
+				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null) focused = ((ContainerControl)focused).ActiveControl;
+				CustomRichTextBox editor = Ui.Find<CustomRichTextBox>(layout, "rtbLabelText");
+				Assert.Same(editor, focused);
+				const string typed = "こんにちは 東京1\n¥100 Label";
+				editor.SelectedText = typed;
+				// Ctrl+B on a word.
+				editor.Select(typed.IndexOf("Label"), 5);
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { new KeyEventArgs(Keys.Control | Keys.B) });
+				Assert.Equal(typed, editor.Text);
+
+				for (int pass = 0; pass < 3; pass++)
+				{
+					Ui.Click(layout, "btnNext");
+					SheetEditWizard sheet = Shown<SheetEditWizard>(wizard);
+					Assert.All(sheet.PattoLabelData.SheetDatas[0].LabelDatas.Cast<LabelData>(), label => Assert.Equal(typed, Text(label)));
+					using (RichTextBox box = new RichTextBox { Rtf = sheet.PattoLabelData.SheetDatas[0].LabelDatas[11].Rtf })
+					{
+						box.Select(typed.IndexOf("Label"), 1);
+						Assert.True(box.SelectionFont.Bold);
+						box.Select(typed.IndexOf("100"), 1);
+						Assert.False(box.SelectionFont.Bold);
+					}
+					Ui.Click(sheet, "btnBack");
+					Assert.Same(layout, Shown<LayoutEditWizard>(wizard));
+				}
+			}
+		}
+
+		[Fact]
+		public void ImportNewFlowMergesEachTickedRowIntoItsLabel()
+		{
+			using (WizardForm wizard = StartAtTheTemplateStep(MenuFlowModeStyle.ImportNew))
+			{
+				Ui.Answer(Ui.File(Path.Combine(Ui.DataDir, "people.csv")));
+				Ui.Click(Shown<TemplateSelectWizard>(wizard), "btnNext");
+				Ui.Click(Shown<DataImportWizard>(wizard), "btnNext");
+				DataImportAssignWizard assign = Shown<DataImportAssignWizard>(wizard);
+				ListBox columns = Ui.Find<ListBox>(assign, "lstAssignColumnSrc");
+				foreach (string caption in new[] { "名前 (A列)", "電話 (C列)" })
+				{
+					columns.SelectedItem = columns.Items.Cast<ImportColumnData>().Single(c => c.Caption == caption);
+					Ui.Click(assign, "btnAddAssign");
+				}
+				Ui.Click(assign, "btnNext");
+				Ui.Click(Shown<LayoutEditWizard>(wizard), "btnNext");
+
+				LabelDataCollection labels = Shown<SheetEditWizard>(wizard).PattoLabelData.SheetDatas[0].LabelDatas;
+				Assert.Equal(new[] { "山田03-1111", "佐藤06-2222", "鈴木052-333", "" }, labels.Cast<LabelData>().Take(4).Select(Text));
+			}
+		}
+
 		[Fact]
 		public void ImportFlowStepsActOnTheImportMode()
 		{
