@@ -1,10 +1,11 @@
 // Managed half of the stand-in for user32.dll's SendMessage (see user32.c): answers EM_FORMATRANGE
-// for a RichTextBox by drawing what Mono's own RichTextBox shows into the caller's DC. Windows'
-// RichEdit renderer is not rebuilt.
+// for a RichTextBox by drawing what Mono's own RichTextBox shows into the caller's DC, and
+// EM_SETRECT by placing the box on the given rectangle. Windows' RichEdit is not rebuilt.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -34,6 +35,27 @@ namespace User32StandIn
 
 		[DllImport("gdiplus")]
 		private static extern int GdipGetDC(IntPtr graphics, out IntPtr hdc);
+
+		/// <summary>Where each box's client area stood before SetRect first moved it.</summary>
+		private static readonly ConditionalWeakTable<Control, object> Origins = new ConditionalWeakTable<Control, object>();
+
+		/// <summary>
+		/// Lays the box's text out inside the RECT at lParam (client coordinates), as RichEdit's
+		/// formatting rectangle does: the box is moved onto it, its text area as wide as the
+		/// rectangle, and brought in front of what lies over it, so a click inside reaches it.
+		/// </summary>
+		public static int SetRect(IntPtr hWnd, IntPtr lParam)
+		{
+			RichTextBox box = Control.FromHandle(hWnd) as RichTextBox;
+			if (box == null || lParam == IntPtr.Zero) return 0;
+			RECT rc = (RECT)Marshal.PtrToStructure(lParam, typeof(RECT));
+			Point origin = (Point)Origins.GetValue(box, b => b.Location);
+			int bar = box.ScrollBars == RichTextBoxScrollBars.ForcedVertical || box.ScrollBars == RichTextBoxScrollBars.ForcedBoth ? SystemInformation.VerticalScrollBarWidth : 0;
+			box.Dock = DockStyle.None;
+			box.Bounds = new Rectangle(origin.X + rc.Left, origin.Y + rc.Top, rc.Right - rc.Left + bar, rc.Bottom - rc.Top);
+			box.BringToFront();
+			return 0;
+		}
 
 		/// <summary>
 		/// Draws the control into FORMATRANGE.hdc at rc (twips) and returns the index of the first
