@@ -215,6 +215,25 @@ namespace CaltaLor.ZenmeRel.PattoLabel
         }
 
         /// <summary>
+        /// The alignment of the selected paragraphs. Mono's RichTextBox throws a
+        /// NullReferenceException for a selection on a wrapped line of the first paragraph; that
+        /// paragraph then reads as left-aligned and keeps its alignment.
+        /// </summary>
+        public new HorizontalAlignment SelectionAlignment
+        {
+            get
+            {
+                try { return base.SelectionAlignment; }
+                catch (NullReferenceException) { return HorizontalAlignment.Left; }
+            }
+            set
+            {
+                try { base.SelectionAlignment = value; }
+                catch (NullReferenceException) { }
+            }
+        }
+
+        /// <summary>
         /// Mends RTF that Mono's RichTextBox wrote of text: Mono writes a character beyond ASCII
         /// as \' and its code in hex without padding (名 as \'540D), and its own reader takes two
         /// digits, so each character from U+0100 up is written as \uN? instead (the two-digit

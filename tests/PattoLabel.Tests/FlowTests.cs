@@ -47,8 +47,11 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null) focused = ((ContainerControl)focused).ActiveControl;
 				CustomRichTextBox editor = Ui.Find<CustomRichTextBox>(layout, "rtbLabelText");
 				Assert.Same(editor, focused);
-				const string typed = "こんにちは 東京1\n¥100 Label";
+				const string typed = "こんにちは 東京1, a first line long enough to wrap in the label\n¥100 Label";
 				editor.SelectedText = typed;
+				// The caret moves onto the wrapped part of the first line.
+				editor.Select(typed.IndexOf("label"), 0);
+				typeof(RichTextBox).GetMethod("OnSelectionChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { EventArgs.Empty });
 				// Ctrl+B on a word.
 				editor.Select(typed.IndexOf("Label"), 5);
 				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { new KeyEventArgs(Keys.Control | Keys.B) });
