@@ -36,23 +36,37 @@ namespace User32StandIn
 		[DllImport("gdiplus")]
 		private static extern int GdipGetDC(IntPtr graphics, out IntPtr hdc);
 
-		/// <summary>Where each box's client area stood before SetRect first moved it.</summary>
-		private static readonly ConditionalWeakTable<Control, object> Origins = new ConditionalWeakTable<Control, object>();
+		/// <summary>Where a box's client area stood before SetRect first moved it, and where it put it.</summary>
+		private class Place
+		{
+			public Point Origin;
+			public Rectangle Bounds;
+		}
+
+		private static readonly ConditionalWeakTable<Control, Place> Places = new ConditionalWeakTable<Control, Place>();
 
 		/// <summary>
 		/// Lays the box's text out inside the RECT at lParam (client coordinates), as RichEdit's
 		/// formatting rectangle does: the box is moved onto it, its text area as wide as the
 		/// rectangle, and brought in front of what lies over it, so a click inside reaches it.
+		/// The rectangle stays as set when the form scales the box later.
 		/// </summary>
 		public static int SetRect(IntPtr hWnd, IntPtr lParam)
 		{
 			RichTextBox box = Control.FromHandle(hWnd) as RichTextBox;
 			if (box == null || lParam == IntPtr.Zero) return 0;
 			RECT rc = (RECT)Marshal.PtrToStructure(lParam, typeof(RECT));
-			Point origin = (Point)Origins.GetValue(box, b => b.Location);
+			Place place;
+			if (!Places.TryGetValue(box, out place))
+			{
+				place = new Place { Origin = box.Location };
+				Places.Add(box, place);
+				box.Resize += (sender, e) => { if (box.Bounds != place.Bounds) box.Bounds = place.Bounds; };
+			}
 			int bar = box.ScrollBars == RichTextBoxScrollBars.ForcedVertical || box.ScrollBars == RichTextBoxScrollBars.ForcedBoth ? SystemInformation.VerticalScrollBarWidth : 0;
+			place.Bounds = new Rectangle(place.Origin.X + rc.Left, place.Origin.Y + rc.Top, rc.Right - rc.Left + bar, rc.Bottom - rc.Top);
 			box.Dock = DockStyle.None;
-			box.Bounds = new Rectangle(origin.X + rc.Left, origin.Y + rc.Top, rc.Right - rc.Left + bar, rc.Bottom - rc.Top);
+			box.Bounds = place.Bounds;
 			box.BringToFront();
 			return 0;
 		}
