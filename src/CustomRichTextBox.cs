@@ -215,6 +215,21 @@ namespace CaltaLor.ZenmeRel.PattoLabel
         }
 
         /// <summary>
+        /// The selected text. Mono's RichTextBox can throw an IndexOutOfRangeException after it
+        /// has put the new text in, when it scrolls to a caret at the end of a line that got
+        /// shorter; the text is then in place.
+        /// </summary>
+        public new string SelectedText
+        {
+            get { return base.SelectedText; }
+            set
+            {
+                try { base.SelectedText = value; }
+                catch (IndexOutOfRangeException) { }
+            }
+        }
+
+        /// <summary>
         /// The alignment of the selected paragraphs. Mono's RichTextBox throws a
         /// NullReferenceException for a selection on a wrapped line of the first paragraph; that
         /// paragraph then reads as left-aligned and keeps its alignment.

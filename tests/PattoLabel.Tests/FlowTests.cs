@@ -101,10 +101,10 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		[Fact]
 		public void ImportFlowStepsActOnTheImportMode()
 		{
-			// A saved layout whose merge field is the data's first column.
+			// A saved layout whose merge field is the data's second column, as the program saves it.
 			PattoLabelData saved = new PattoLabelData(Ui.Template("A4-2x6.plt"));
-			saved.ImportColumnDatas.Add(new ImportColumnData(0, "Name"));
-			saved.ImportRtf = "{\\rtf1\\ansi{\\fonttbl{\\f0 DejaVu Sans;}}\\f0\\fs20 <<Name>>\\par }";
+			saved.ImportColumnDatas.Add(new ImportColumnData(1, "住所 (B列)"));
+			saved.ImportRtf = "{\\rtf1\\ansi{\\fonttbl{\\f0 DejaVu Sans;}}\\f0\\fs20 <<\\u20303?\\u25152? (B\\u21015?)>>}";
 			string pld = Path.Combine(Directory.CreateDirectory(Ui.NewFolder()).FullName, "layout.pld");
 			Assert.True(saved.WritePattoLabelData(pld));
 
@@ -126,13 +126,17 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				Ui.Click(import, "btnNext");
 				DataImportAssignWizard assign = wizard.Controls.OfType<DataImportAssignWizard>().Single();
 				Assert.True(assign.Visible);
-				Assert.Equal(new[] { "名前 (A列)" }, Ui.Find<ListBox>(assign, "lstAssignColumnDest").Items.Cast<ImportColumnData>().Select(c => c.Caption));
-				Assert.Equal(new[] { "住所 (B列)", "電話 (C列)" }, Ui.Find<ListBox>(assign, "lstAssignColumnSrc").Items.Cast<ImportColumnData>().Select(c => c.Caption));
+				Assert.Equal(new[] { "住所 (B列)" }, Ui.Find<ListBox>(assign, "lstAssignColumnDest").Items.Cast<ImportColumnData>().Select(c => c.Caption));
+				Assert.Equal(new[] { "名前 (A列)", "電話 (C列)" }, Ui.Find<ListBox>(assign, "lstAssignColumnSrc").Items.Cast<ImportColumnData>().Select(c => c.Caption));
 
 				Ui.Click(assign, "btnNext");
 				LayoutEditWizard layout = wizard.Controls.OfType<LayoutEditWizard>().Single();
 				Assert.True(layout.Visible);
 				Assert.False(Ui.Find<Panel>(layout, "pnlApply").Visible);
+
+				Ui.Click(layout, "btnNext");
+				LabelDataCollection labels = Shown<SheetEditWizard>(wizard).PattoLabelData.SheetDatas[0].LabelDatas;
+				Assert.Equal(new[] { "東京都,千代田区", "大阪\"本店\"", "名古屋\n中区", "" }, labels.Cast<LabelData>().Take(4).Select(Text));
 			}
 		}
 	}
