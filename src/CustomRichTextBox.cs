@@ -277,11 +277,16 @@ namespace CaltaLor.ZenmeRel.PattoLabel
             // Mono undoes and redoes a format between characters that were formatted one by one
             // (\b W\b0 \b o\b0 ...), and its reader drops the format of a one-character run, so
             // of the control words that stand together in the text only those that change the
-            // format are kept.
+            // format are kept (\pard starts the paragraph's own anew).
             int body = rtf.IndexOf(MONO_RTF_GENERATOR, StringComparison.Ordinal) + MONO_RTF_GENERATOR.Length;
             Dictionary<string, string> format = new Dictionary<string, string>();
-            rtf = rtf.Substring(0, body) + Regex.Replace(rtf.Substring(body), @"(?<=(?:^|[^\\])(?:\\\\)*)(?:\\(?!(?:par|pard|line|tab)\b|u-?\d)[a-z]+-?\d* ?)+", m =>
+            rtf = rtf.Substring(0, body) + Regex.Replace(rtf.Substring(body), @"(?<=(?:^|[^\\])(?:\\\\)*)(?:\\pard\b|(?:\\(?!(?:par|pard|line|tab)\b|u-?\d)[a-z]+-?\d* ?)+)", m =>
             {
+                if (m.Value == "\\pard")
+                {
+                    format.Clear();
+                    return m.Value;
+                }
                 Dictionary<string, string> words = new Dictionary<string, string>();
                 foreach (Match word in Regex.Matches(m.Value, @"\\([a-z]+)-?\d*"))
                     words[word.Groups[1].Value] = word.Value;
