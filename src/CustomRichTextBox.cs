@@ -20,6 +20,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
         #region [定数宣言]
         /// <summary>再描画可能を表すWindowsメッセージ</summary>
         private const Int32 WM_PAINT = 0xf;
+        /// <summary>キーが押されたことを表すWindowsメッセージ</summary>
+        private const Int32 WM_KEYDOWN = 0x100;
         /// <summary>ユーザー定義メッセージの基準値</summary>
         private const Int32 WM_USER = 0x400;
         /// <summary>ダブルバイト文字集合の属性を設定するWindowsメッセージ</summary>
@@ -113,6 +115,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
         /// <summary>ペイントを抑止するかどうか</summary>
         private bool _suspend;
 
+        /// <summary>段落の配置を読むために選択範囲を動かしている間はtrue</summary>
+        private bool _readingAlignment;
+
         /// <summary>画像挿入時に使うX軸の分解能</summary>
         private float _dpiX;
         /// <summary>画像挿入時に使うY軸の分解能</summary>
@@ -167,7 +172,31 @@ namespace CaltaLor.ZenmeRel.PattoLabel
                 }
             }
 
+            // Ctrl+C, Ctrl+X and Ctrl+V copy, cut and paste as Copy, Cut and Paste do.
+            if (msg == WM_KEYDOWN && ModifierKeys == Keys.Control)
+            {
+                Keys key = (Keys)m.WParam.ToInt32();
+                if (key == Keys.C || key == Keys.X || key == Keys.V)
+                {
+                    Message keyDown = m;
+                    ClipboardEdit(delegate { base.WndProc(ref keyDown); }, key == Keys.V);
+                    m = keyDown;
+                    return;
+                }
+            }
+
             base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// Moving the selection to read the paragraphs' alignment is no change of the user's.
+        /// </summary>
+        protected override void OnSelectionChanged(EventArgs e)
+        {
+            if (!this._readingAlignment)
+            {
+                base.OnSelectionChanged(e);
+            }
         }
 
         protected override void OnHandleCreated(EventArgs e)
@@ -187,21 +216,73 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
         #region [Mono's RTF writer]
         /// <summary>
-        /// The RTF of the text, with Mono's writer mended (MendMonoRtf); setting is unchanged.
+        /// The RTF of the text, with Mono's writer mended (MendMonoRtf, AlignParagraphs); setting is
+        /// unchanged.
         /// </summary>
         public new string Rtf
         {
-            get { return MendMonoRtf(base.Rtf, this.Text); }
+            get { return AlignParagraphs(MendMonoRtf(base.Rtf, this.Text), 0); }
             set { base.Rtf = value; }
         }
 
         /// <summary>
-        /// The RTF of the selection, with Mono's writer mended (MendMonoRtf); setting is unchanged.
+        /// The RTF of the selection, with Mono's writer mended (MendMonoRtf, AlignParagraphs); setting
+        /// is unchanged.
         /// </summary>
         public new string SelectedRtf
         {
-            get { return MendMonoRtf(base.SelectedRtf, this.SelectedText); }
+            get { return AlignParagraphs(MendMonoRtf(base.SelectedRtf, this.SelectedText), this.SelectionStart); }
             set { base.SelectedRtf = value; }
+        }
+
+        /// <summary>
+        /// Copies the selection (ClipboardEdit).
+        /// </summary>
+        public new void Copy()
+        {
+            ClipboardEdit(base.Copy, false);
+        }
+
+        /// <summary>
+        /// Cuts the selection (ClipboardEdit).
+        /// </summary>
+        public new void Cut()
+        {
+            ClipboardEdit(base.Cut, false);
+        }
+
+        /// <summary>
+        /// Pastes in place of the selection (ClipboardEdit).
+        /// </summary>
+        public new void Paste()
+        {
+            ClipboardEdit(base.Paste, true);
+        }
+
+        /// <summary>
+        /// Runs a copy, cut or paste of the base. Mono's Copy and Cut put the RTF of its own writer
+        /// on the clipboard, which its Paste reads back, and its Paste leaves the caret one
+        /// character back where the pasted text ends a line; so the clipboard gets the mended RTF
+        /// of the selection instead, and the caret goes after the pasted text.
+        /// </summary>
+        private void ClipboardEdit(MethodInvoker edit, bool paste)
+        {
+            string rtf = this.SelectedRtf;
+            string text = this.SelectedText;
+            int start = this.SelectionStart;
+            int rest = this.Text.Length - text.Length;
+            edit();
+            if (rtf.IndexOf(MONO_RTF_GENERATOR, StringComparison.Ordinal) < 0)
+                return;
+
+            if (paste)
+            {
+                this.Select(start + this.Text.Length - rest, 0);
+                return;
+            }
+            DataObject data = new DataObject(DataFormats.Text, text);
+            data.SetData(DataFormats.Rtf, rtf);
+            Clipboard.SetDataObject(data);
         }
 
         /// <summary>
@@ -310,6 +391,50 @@ namespace CaltaLor.ZenmeRel.PattoLabel
                 rtf = rtf.Remove(last.Index + last.Length - 4, 4);
             }
             return rtf;
+        }
+
+        /// <summary>
+        /// Mono's RichTextBox writes no paragraph alignment, so each paragraph of RTF that it wrote
+        /// of the text from index from gets the alignment the box shows for it: \ql, \qc or \qr
+        /// after its \pard or \par, where it differs from the paragraph before (left needs nothing
+        /// at the start). The selection is put back as it was.
+        /// </summary>
+        private string AlignParagraphs(string rtf, int from)
+        {
+            if (rtf.IndexOf(MONO_RTF_GENERATOR, StringComparison.Ordinal) < 0)
+                return rtf;
+
+            string[] words = { "\\ql", "\\qr", "\\qc" };
+            string text = this.Text;
+            int start = this.SelectionStart;
+            int length = this.SelectionLength;
+            HorizontalAlignment before = HorizontalAlignment.Left;
+            StringBuilder aligned = new StringBuilder();
+            int copied = 0;
+            this._readingAlignment = true;
+            try
+            {
+                // The first paragraph starts at \pard, each other after the \par of a line break.
+                foreach (Match paragraph in Regex.Matches(rtf, @"(?<!\\)(?:\\\\)*\\pard?\b"))
+                {
+                    this.Select(from, 0);
+                    HorizontalAlignment now = this.SelectionAlignment;
+                    aligned.Append(rtf, copied, paragraph.Index + paragraph.Length - copied);
+                    copied = paragraph.Index + paragraph.Length;
+                    if (now != before)
+                        aligned.Append(words[(int)now]);
+                    before = now;
+                    from = text.IndexOf('\n', from) + 1;
+                    if (from == 0)
+                        break;
+                }
+            }
+            finally
+            {
+                this.Select(start, length);
+                this._readingAlignment = false;
+            }
+            return aligned.Append(rtf, copied, rtf.Length - copied).ToString();
         }
         #endregion
 
