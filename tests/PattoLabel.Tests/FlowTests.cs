@@ -35,8 +35,31 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 			}
 		}
 
+		/// <summary>A click on a button of the label editor's toolbar.</summary>
+		static void ClickToolBar(LayoutEditWizard layout, string button)
+		{
+			ToolBar toolbar = Ui.Find<ToolBar>(layout, "tbrMain");
+			typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(toolbar, new object[] { new ToolBarButtonClickEventArgs(toolbar.Buttons[button]) });
+		}
+
+		/// <summary>Ctrl and a key pressed in the box, as Mono's X11 keyboard hands them on.</summary>
+		static void PressCtrl(Control box, Keys key)
+		{
+			object keyboard = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			byte[] keys = Ui.Field<byte[]>(keyboard, "key_state_table");
+			keys[(int)Keys.ControlKey] = 0x80;
+			try
+			{
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x100, (IntPtr)key, IntPtr.Zero) });
+			}
+			finally
+			{
+				keys[(int)Keys.ControlKey] = 0;
+			}
+		}
+
 		[Fact]
-		public void NewFlowCarriesTheTypedJapaneseLabelToTheSheetAndBack()
+		public void NewFlowCarriesTheTypedJapaneseLabelAndItsAlignmentToTheSheetAndBack()
 		{
 			using (WizardForm wizard = StartAtTheTemplateStep(MenuFlowModeStyle.New))
 			{
@@ -52,6 +75,10 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				// The caret moves onto the wrapped part of the first line.
 				editor.Select(typed.IndexOf("label"), 0);
 				typeof(RichTextBox).GetMethod("OnSelectionChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { EventArgs.Empty });
+				editor.Select(0, 0);
+				ClickToolBar(layout, "tbbAlignmentRight");
+				editor.Select(typed.IndexOf("Label"), 0);
+				ClickToolBar(layout, "tbbAlignmentCenter");
 				// Ctrl+B on a word.
 				editor.Select(typed.IndexOf("Label"), 5);
 				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { new KeyEventArgs(Keys.Control | Keys.B) });
@@ -66,12 +93,41 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 					{
 						box.Select(typed.IndexOf("Label"), 1);
 						Assert.True(box.SelectionFont.Bold);
+						Assert.Equal(HorizontalAlignment.Center, box.SelectionAlignment);
 						box.Select(typed.IndexOf("100"), 1);
 						Assert.False(box.SelectionFont.Bold);
+						box.Select(0, 0);
+						Assert.Equal(HorizontalAlignment.Right, box.SelectionAlignment);
 					}
 					Ui.Click(sheet, "btnBack");
 					Assert.Same(layout, Shown<LayoutEditWizard>(wizard));
 				}
+			}
+		}
+
+		[Fact]
+		public void LabelEditorCopiesCutsAndPastesJapaneseTextUnchanged()
+		{
+			using (WizardForm wizard = StartAtTheTemplateStep(MenuFlowModeStyle.New))
+			{
+				Ui.Click(Shown<TemplateSelectWizard>(wizard), "btnNext");
+				LayoutEditWizard layout = Shown<LayoutEditWizard>(wizard);
+				LabelEditControl control = Ui.Find<LabelEditControl>(layout, "ctrlLabelEdit");
+				CustomRichTextBox editor = Ui.Find<CustomRichTextBox>(layout, "rtbLabelText");
+				editor.SelectedText = "山田 abc";
+
+				// From the context menu: copy, paste over the selection, paste after it.
+				editor.SelectAll();
+				Ui.Field<MenuItem>(control, "menuCopy").PerformClick();
+				Ui.Field<MenuItem>(control, "menuPaste").PerformClick();
+				Ui.Field<MenuItem>(control, "menuPaste").PerformClick();
+				Assert.Equal("山田 abc山田 abc", editor.Text);
+
+				editor.SelectAll();
+				PressCtrl(editor, Keys.X);
+				Assert.Equal("", editor.Text);
+				PressCtrl(editor, Keys.V);
+				Assert.Equal("山田 abc山田 abc", editor.Text);
 			}
 		}
 
