@@ -104,7 +104,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 						{
                             data = new ImportColumnData(
 								column.Ordinal
-								,column.Caption);
+								,column.Caption.Replace(Environment.NewLine, ""));
                             // Columns whose ordinal was already assigned start in the destination
                             // list, so the earlier selection shows again when the step is
                             // revisited.
@@ -165,11 +165,12 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				return;
 			}
 
+			CustomRichTextBox rtfEditor = null;
 			try
 			{
 				this.Cursor = Cursors.WaitCursor;
 
-                CustomRichTextBox rtfEditor = new CustomRichTextBox();
+                rtfEditor = new CustomRichTextBox();
 
 				ImportColumnData data2;
 				switch(_menuFlowMode)
@@ -243,6 +244,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			finally
 			{
 				this.Cursor = Cursors.Default;
+				if (rtfEditor != null) rtfEditor.Dispose();
 			}
 			
 			base.OnNextButtonClick (e);

@@ -372,6 +372,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 			if(dialog.ShowDialog() != DialogResult.OK)
 			{
+				dialog.Dispose();
 				return;
 			}
 
@@ -380,10 +381,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				this.Cursor = Cursors.WaitCursor;
 				this.Refresh();
 
-				string extension = Path.GetExtension(dialog.FileName);
+				string extension = Path.GetExtension(dialog.FileName).ToLower();
 
-				// Matching is case-sensitive, so an upper-case extension falls to the unsupported
-				// branch.
 				switch(extension)
 				{
 					case ".xls":
@@ -495,6 +494,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			finally
 			{
 				this.Cursor = Cursors.Default;
+				dialog.Dispose();
 			}
 		}
 

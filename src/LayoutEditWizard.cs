@@ -292,7 +292,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				{
 					case MenuFlowModeStyle.ImportNew:
 					case MenuFlowModeStyle.Import:
-						CustomRichTextBox richInput;
+						CustomRichTextBox richInput = null;
 
 						try
 						{
@@ -340,6 +340,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 								MessageBoxEx.ShowErrorDialog("データの差し込みに失敗しました。");
 							}
 						}
+						if(richInput != null) richInput.Dispose();
 
 						// The layout is saved with its placeholders still in place, so the import
 						// modes can reload it.

@@ -258,6 +258,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			// Centres the menu on the wizard's last position, so the menu returns where the user
 			// left the wizard.
 			this.Location = new Point(wizard.Left + (wizard.Width - this.Width) / 2, wizard.Top + (wizard.Height - this.Height) / 2);
+			wizard.Dispose();
 			this.Show();
 		}
 
@@ -269,6 +270,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			wizard.MenuFlowMode = MenuFlowModeStyle.New;
 			if(wizard.ShowDialog(this) == DialogResult.Abort) { this.Close(); return; }
 			this.Location = new Point(wizard.Left + (wizard.Width - this.Width) / 2, wizard.Top + (wizard.Height - this.Height) / 2);
+			wizard.Dispose();
 			this.Show();
 		}
 
@@ -280,6 +282,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			wizard.MenuFlowMode = MenuFlowModeStyle.Open;
 			if(wizard.ShowDialog(this) == DialogResult.Abort) { this.Close(); return; }
 			this.Location = new Point(wizard.Left + (wizard.Width - this.Width) / 2, wizard.Top + (wizard.Height - this.Height) / 2);
+			wizard.Dispose();
 			this.Show();
 		}
 
@@ -291,6 +294,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			wizard.MenuFlowMode = MenuFlowModeStyle.Import;
 			if(wizard.ShowDialog(this) == DialogResult.Abort) { this.Close(); return; }
 			this.Location = new Point(wizard.Left + (wizard.Width - this.Width) / 2, wizard.Top + (wizard.Height - this.Height) / 2);
+			wizard.Dispose();
 			this.Show();
 		}
 

@@ -584,10 +584,11 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 		private void btnStartPosition_Click(object sender, EventArgs e)
 		{
+			PrintStartPositionForm printStartPositionForm = null;
 			try
 			{
 				Cursor = Cursors.WaitCursor;
-				PrintStartPositionForm printStartPositionForm = new PrintStartPositionForm();
+				printStartPositionForm = new PrintStartPositionForm();
 				// The start-position picker is built from the first sheet's layout.
 				printStartPositionForm.SheetData = _printPattoLabelData.SheetDatas[0];
 				if (printStartPositionForm.ShowDialog(this) != DialogResult.OK)
@@ -614,6 +615,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			finally
 			{
 				Cursor = Cursors.Default;
+				if (printStartPositionForm != null) printStartPositionForm.Dispose();
 			}
 		}
 

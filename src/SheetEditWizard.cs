@@ -564,13 +564,14 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 		private void ctrlSheet_LabelDoubleClick(object sender, SheetControl.LabelEventArgs e)
 		{
+			LabelEditForm labelEditForm = null;
 			try
 			{
 				Cursor = Cursors.WaitCursor;
 
 				LabelData labelData = e.LabelData;
 				//ラベルデータのコピーを作り、編集
-				LabelEditForm labelEditForm = new LabelEditForm();
+				labelEditForm = new LabelEditForm();
 				// The dialog edits a copy, so Cancel leaves the sheet untouched. Only Rtf is
 				// copied back onto the original label.
 				labelEditForm.LabelData = labelData.Copy();
@@ -587,6 +588,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			finally
 			{
 				Cursor = Cursors.Default;
+				if (labelEditForm != null) labelEditForm.Dispose();
 			}
 		}
 

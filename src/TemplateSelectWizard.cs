@@ -389,14 +389,14 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			{
 				this.Cursor = Cursors.WaitCursor;
 
-				_templateCollection = null;
+				_templateCollection.Clear();
 			}
 			finally
 			{
 				this.Cursor = Cursors.Default;
 			}
 
-			// Reached after the collection is released.
+			// Reached after the collection is emptied.
 			base.OnBackButtonClick(e);
 		}
 

@@ -686,12 +686,13 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
       private void btnOpenFile_Click(object sender, System.EventArgs e)
         {
+        System.Windows.Forms.OpenFileDialog fileDialog = null;
         try
         {
           this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
           // ローカル変数としてOpenFileDialogを生成
-          System.Windows.Forms.OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
+          fileDialog = new System.Windows.Forms.OpenFileDialog();
 
           // ファイルダイアログのタイトル
           fileDialog.Title  = "パッとラベルデータファイルを開く";
@@ -732,6 +733,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
         finally
         {
           this.Cursor = System.Windows.Forms.Cursors.Default;
+          if( fileDialog != null ) fileDialog.Dispose();
         }
       }
 

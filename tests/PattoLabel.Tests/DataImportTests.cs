@@ -14,15 +14,20 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		[InlineData("people.xlsx", "東京")]
 		[InlineData("people.xls", "東京")]
 		[InlineData("people.csv", "東京都,千代田区")]
+		[InlineData("PEOPLE.XLSX", "東京")]
 		public void ImportStepReadsTheFileAndCarriesOnlyTickedRows(string file, string firstAddress)
 		{
+			string path = Path.Combine(Directory.CreateDirectory(Ui.NewFolder()).FullName, file);
+			File.Copy(Path.Combine(Ui.DataDir, file.ToLowerInvariant()), path);
 			using (Form host = new Form { ClientSize = new Size(840, 690) })
 			{
 				DataImportWizard wizard = new DataImportWizard { PattoLabelData = new PattoLabelData(Ui.Template("A4-2x6.plt")) };
 				host.Controls.Add(wizard);
 				host.Show();
-				Ui.Answer(Ui.File(Path.Combine(Ui.DataDir, file)));
+				// A refused file is answered too, so the test fails instead of waiting.
+				Timer answers = Ui.Answer(Ui.File(path), Ui.Press("OK"));
 				wizard.ReLoad();
+				answers.Stop();
 
 				C1FlexGrid grid = Ui.Find<C1FlexGrid>(wizard, "fgImportData");
 				Assert.Equal(new[] { "", "名前 (A列)", "住所 (B列)", "電話 (C列)" }, grid.Cols.Cast<Column>().Select(c => c.Caption));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -174,7 +175,11 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				Assert.True(select.Visible);
 				Assert.Equal("1/1", Ui.Find<Label>(select, "lblPage").Text);
 
-				Ui.Answer(Ui.File(Path.Combine(Ui.DataDir, "people.csv")));
+				// The same data, with a line break in the merged column's header.
+				string csv = Path.Combine(Path.GetDirectoryName(pld), "people.csv");
+				Encoding shiftJis = Encoding.GetEncoding("Shift-JIS");
+				File.WriteAllText(csv, File.ReadAllText(Path.Combine(Ui.DataDir, "people.csv"), shiftJis).Replace("名前,住所,", "名前,\"住所" + Environment.NewLine + "(自宅)\","), shiftJis);
+				Ui.Answer(Ui.File(csv));
 				Ui.Click(select, "btnNext");
 				DataImportWizard import = wizard.Controls.OfType<DataImportWizard>().Single();
 				Assert.True(import.Visible);
@@ -182,13 +187,14 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				Ui.Click(import, "btnNext");
 				DataImportAssignWizard assign = wizard.Controls.OfType<DataImportAssignWizard>().Single();
 				Assert.True(assign.Visible);
-				Assert.Equal(new[] { "住所 (B列)" }, Ui.Find<ListBox>(assign, "lstAssignColumnDest").Items.Cast<ImportColumnData>().Select(c => c.Caption));
+				Assert.Equal(new[] { "住所(自宅) (B列)" }, Ui.Find<ListBox>(assign, "lstAssignColumnDest").Items.Cast<ImportColumnData>().Select(c => c.Caption));
 				Assert.Equal(new[] { "名前 (A列)", "電話 (C列)" }, Ui.Find<ListBox>(assign, "lstAssignColumnSrc").Items.Cast<ImportColumnData>().Select(c => c.Caption));
 
 				Ui.Click(assign, "btnNext");
 				LayoutEditWizard layout = wizard.Controls.OfType<LayoutEditWizard>().Single();
 				Assert.True(layout.Visible);
 				Assert.False(Ui.Find<Panel>(layout, "pnlApply").Visible);
+				Assert.Equal("<<住所(自宅) (B列)>>", Ui.Find<CustomRichTextBox>(layout, "rtbLabelText").Text.TrimEnd());
 
 				Ui.Click(layout, "btnNext");
 				LabelDataCollection labels = Shown<SheetEditWizard>(wizard).PattoLabelData.SheetDatas[0].LabelDatas;

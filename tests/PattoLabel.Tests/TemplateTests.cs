@@ -47,6 +47,23 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		}
 
 		[Fact]
+		public void TemplateStepListsTheTemplatesAgainAfterBack()
+		{
+			Common.TemplateDirectory = Directory.CreateDirectory(Ui.NewFolder()).FullName;
+			File.Copy(Path.Combine(Ui.ProgramDir, "Template", "A4-2x6.plt"), Path.Combine(Common.TemplateDirectory, "A4-2x6.plt"));
+			using (Form host = new Form())
+			{
+				TemplateSelectWizard step = new TemplateSelectWizard();
+				host.Controls.Add(step);
+				host.Show();
+				step.ReLoad();
+				Ui.Click(step, "btnBack");
+				step.ReLoad();
+				Assert.Single(Ui.Find<ListBox>(step, "lstTemplateList").Items);
+			}
+		}
+
+		[Fact]
 		public void IniFileFollowsThePrivateProfileRules()
 		{
 			string file = Path.Combine(Directory.CreateDirectory(Ui.NewFolder()).FullName, "rules.ini");

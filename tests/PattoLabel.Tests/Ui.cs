@@ -50,8 +50,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 		/// <summary>
 		/// Answers the next modal dialogs in turn, one step each, while the code under test waits
 		/// in ShowDialog. The texts of the message boxes (Mono's MessageBoxForm) go to Messages.
+		/// Stop the returned timer when a step may not be needed.
 		/// </summary>
-		public static void Answer(params Action<Form>[] steps)
+		public static Timer Answer(params Action<Form>[] steps)
 		{
 			Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
 			HashSet<Form> handled = new HashSet<Form>();
@@ -67,6 +68,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				if (queue.Count == 0) timer.Stop();
 			};
 			timer.Start();
+			return timer;
 		}
 
 		public static readonly List<string> Messages = new List<string>();
