@@ -22,6 +22,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 		protected override void Dispose(bool disposing)
 		{
+			if(disposing) _stringFormat.Dispose();
 			base.Dispose(disposing);
 		}
 
@@ -49,7 +50,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			Rectangle clientRectangle = this.ClientRectangle;
 
 			// 描画のクリア・・・・ちらつきを緩和。
-			g.FillRectangle(new SolidBrush(this.BackColor), pe.ClipRectangle);
+			using(Brush backBrush = new SolidBrush(this.BackColor)){
+				g.FillRectangle(backBrush, pe.ClipRectangle);
+			}
 
 			// 背景の描画
 			if(this.BackgroundImage != null)
@@ -73,13 +76,14 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 			// テキストの描画
 			if(this.Text != string.Empty)
+			using(Brush textBrush = new SolidBrush(this.ForeColor))
 			{
 				if(_isMouseLeftButtonDown)
 				{
 					g.DrawString(
 						this.Text, // 描画する文字列
 						this.Font, // 描画する文字列の書式
-						new SolidBrush(this.ForeColor), // 描画する文字列の色
+						textBrush, // 描画する文字列の色
 						new Rectangle(clientRectangle.X + 2, clientRectangle.Y + 2, clientRectangle.Width - 2, clientRectangle.Height - 2), // 描画する文字列の位置
 						_stringFormat);
 				}
@@ -88,7 +92,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					g.DrawString(
 						this.Text, // 描画する文字列
 						this.Font, // 描画する文字列の書式
-						new SolidBrush(this.ForeColor), // 描画する文字列の色
+						textBrush, // 描画する文字列の色
 						clientRectangle, // 描画する文字列の位置
 						_stringFormat);
 				}

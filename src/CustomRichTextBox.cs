@@ -516,7 +516,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
             // Find returns -1 once nothing more matches, which ends the loop. The search resumes
             // after the inserted text, so a newValue that contains oldValue cannot loop forever:
             // replacing "a" with "aa" in "a" finds index 0 and then resumes at 2.
-            while (start <= this.TextLength && (end = this.Find(oldValue, start, RichTextBoxFinds.None)) >= 0)
+            while (start <= this.TextLength && (end = this.Find(oldValue, start, RichTextBoxFinds.MatchCase)) >= 0)
             {
                 this.Select(end, oldValue.Length);
                 this.SelectedText = newValue;
@@ -638,6 +638,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
                 uint _uInt = GdipEmfToWmfBits(henhmetafile, 0, null, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
                 byte[] arrBuffer = new byte[_uInt];
                 GdipEmfToWmfBits(henhmetafile, _uInt, arrBuffer, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
+                // The handle is the caller's once GetHenhmetafile has handed it out.
+                DeleteEnhMetaFile(henhmetafile);
 
                 //RTF形式のコードを挿入する
                 for (int index = 0; index < arrBuffer.Length; ++index)
@@ -676,6 +678,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
         [DllImport("gdiplus.dll")]
         private static extern uint GdipEmfToWmfBits(IntPtr hEmf, uint uBufferSize, byte[] bBuffer, int iMappingMode, EmfToWmfBitsFlags flags);
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteEnhMetaFile(IntPtr hemf);
 
         #endregion
 

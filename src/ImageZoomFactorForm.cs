@@ -324,6 +324,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					// Keeps the dialog open so the user can change the zoom.
 					e.Cancel = true;
 				}
+				image.Dispose();
 			}
 		}
 
@@ -343,6 +344,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				
 				// 画像サイズの枠線を引く
 				e.Graphics.DrawRectangle(Pens.Black, 0, 0, image.Width, image.Height);
+				image.Dispose();
 			}
 		}
 

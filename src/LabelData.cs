@@ -167,7 +167,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		public bool IsError()
 		{
 			Image img;
-			return !CaptureLabel(out img);
+			bool isError = !CaptureLabel(out img);
+			img.Dispose();
+			return isError;
 		}
 
 		/// <summary>

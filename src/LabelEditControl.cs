@@ -59,6 +59,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		public LabelEditControl()
 		{
 			InitializeComponent();
+			// The work box never gets the label's width, so its lines are not wrapped: Mono's
+			// text box hangs when a format change makes it wrap a word wider than its line.
+			_tempRichText.WordWrap = false;
 		}
 
         /// <summary>
@@ -68,8 +71,11 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
+			{
 				if (components != null)
 					components.Dispose();
+				_tempRichText.Dispose();
+			}
 			
 			base.Dispose(disposing);
 		}
@@ -568,7 +574,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		/// </summary>
 		public Size UsefulSize
 		{
-			get { return rtbLabelText.Size; }
+			get { return rtbLabelText.GetRect().Size; }
 		}
 
 		/// <summary>
@@ -606,9 +612,14 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			// フォント名、サイズをツールバーに設定する。
 			this.cboFontName.Items.AddRange((object[])Common.EnumFontName());
 			// Shows the text box's starting font before any selection event has updated the
-			// controls.
+			// controls. The handlers are detached meanwhile, as in rtbLabelText_SelectionChanged,
+			// so the font shown is not applied back to a label that SetData has already loaded.
+			cboFontName.SelectedIndexChanged -= new EventHandler(cboFontName_SelectedIndexChanged);
 			this.cboFontName.Text = this.rtbLabelText.Font.Name;
+			cboFontName.SelectedIndexChanged += new EventHandler(cboFontName_SelectedIndexChanged);
+			cboFontSize.SelectedIndexChanged -= new EventHandler(cboFontSize_SelectedIndexChanged);
 			cboFontSize.Text = Convert.ToString(this.rtbLabelText.Font.Size);
+			cboFontSize.SelectedIndexChanged += new EventHandler(cboFontSize_SelectedIndexChanged);
 		}
 
 		/// <summary>
@@ -646,7 +657,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				gp.AddRectangle(new Rectangle(2, 2, this.pnlLabelUsefulOutline.Width - 4, this.pnlLabelUsefulOutline.Height - 4));
 				// Two nested rectangles in one path make a ring-shaped region, so the panel only
 				// occupies its 2-pixel border and clicks inside still reach the text box beneath.
+				if (this.pnlLabelUsefulOutline.Region != null) this.pnlLabelUsefulOutline.Region.Dispose();
 				this.pnlLabelUsefulOutline.Region = new Region(gp);
+				gp.Dispose();
 
 				// ラベルテキストにRTF形式でフォーム内容を表示。
 				this.rtbLabelText.Rtf = _labelData.Rtf;
@@ -943,24 +956,28 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					break;
 
 				case "ImageAdd":
+					OpenFileDialog ofg = null;
+					Bitmap imgSelected = null;
+					ImageZoomFactorForm frmImageZoomFactor = null;
 					try
 					{
 						this.Cursor = Cursors.WaitCursor;
-						OpenFileDialog ofg = new OpenFileDialog();
+						ofg = new OpenFileDialog();
 						ofg.Title = "図の挿入";
 						ofg.Filter = "画像ファイル(*.bmp;*.jpg;*.jpeg)|*.bmp;*.jpg;*.jpeg|すべてのファイル(*.*)|*.*";
 						// The early return still runs the finally block, so the cursor is restored
 						// when a dialog is cancelled.
 						if (ofg.ShowDialog() != DialogResult.OK)
 							return;
-						Bitmap imgSelected = new Bitmap(ofg.FileName);
-						ImageZoomFactorForm frmImageZoomFactor = new ImageZoomFactorForm();
+						imgSelected = new Bitmap(ofg.FileName);
+						frmImageZoomFactor = new ImageZoomFactorForm();
 						frmImageZoomFactor.Image = imgSelected;
 						// ラベルの使用可能なサイズを設定する。
 						frmImageZoomFactor.LabelUsefulSize = rtbLabelText.GetRect().Size;
 						if (frmImageZoomFactor.ShowDialog(this) != DialogResult.OK)
 							return;
-						rtbLabelText.InsertImage(frmImageZoomFactor.Image);
+						using (Image image = frmImageZoomFactor.Image)
+							rtbLabelText.InsertImage(image);
 					}
 					catch
 					{
@@ -969,6 +986,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					finally
 					{
 						this.Cursor = Cursors.Default;
+						if (frmImageZoomFactor != null) frmImageZoomFactor.Dispose();
+						if (imgSelected != null) imgSelected.Dispose();
+						if (ofg != null) ofg.Dispose();
 					}
 					break;
 			}
@@ -1083,14 +1103,16 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		/// </param>
 		private void menuFont_Click(object sender, EventArgs e)
 		{
-			FontDialog fontDialog = new FontDialog();
-			fontDialog.ShowColor = true;
-			fontDialog.Font = rtbLabelText.SelectionFont;
-			fontDialog.Color = rtbLabelText.SelectionColor;
-			if (fontDialog.ShowDialog() != DialogResult.OK)
-				return;
-			rtbLabelText.SelectionFont = fontDialog.Font;
-			rtbLabelText.SelectionColor = fontDialog.Color;
+			using (FontDialog fontDialog = new FontDialog())
+			{
+				fontDialog.ShowColor = true;
+				fontDialog.Font = rtbLabelText.SelectionFont;
+				fontDialog.Color = rtbLabelText.SelectionColor;
+				if (fontDialog.ShowDialog() != DialogResult.OK)
+					return;
+				rtbLabelText.SelectionFont = fontDialog.Font;
+				rtbLabelText.SelectionColor = fontDialog.Color;
+			}
 		}
 
 		/// <summary>

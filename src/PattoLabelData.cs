@@ -197,7 +197,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 			try
 			{
-				dataFile = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write);
+				dataFile = new FileStream(fileName, FileMode.Create, FileAccess.Write);
 
 				BinaryFormatter bf = new BinaryFormatter();
 				bf.Serialize(dataFile, this);
@@ -240,7 +240,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				// ラベルの最大搭載数が足りない場合は、シートを追加する。
 				for (int index = lastIndex; index >= firstIndex; index--)
 				{
-					if (index + shiftSa >= this.GetLabelMaxCount())
+					while (index + shiftSa >= this.GetLabelMaxCount())
 					{
 						SheetData templateCopy = this._templateSheetData.Copy();
 						this._sheetDatas.Add(templateCopy);

@@ -102,6 +102,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				{
 					components.Dispose();
 				}
+				if(_sheetCaptureImage != null) _sheetCaptureImage.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -241,6 +242,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 
 			// キャプチャイメージを作る
+			if(_sheetCaptureImage != null) _sheetCaptureImage.Dispose();
 			_sheetCaptureImage = new Bitmap(pnlSheet.Width, pnlSheet.Height);
 
 			// シートデータから印刷するgxにバインドする
@@ -333,6 +335,11 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					// ラベルダブルクリックイベントを発生させる
 					this.OnLabelDoubleClick(new LabelEventArgs(labelData));
 				}
+			}
+			else
+			{
+				// The cleared selection's frame is taken away.
+				this.Refresh();
 			}
 		}
 

@@ -566,6 +566,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 							// tinted fill below is then laid over the whole label, margins
 							// included.
 							gx.DrawImage(image, rectWithoutMargin);
+							image.Dispose();
 							if(rc == false)
 							{
 								gx.FillRectangle(brush, rectWithMargin);

@@ -71,7 +71,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null) focused = ((ContainerControl)focused).ActiveControl;
 				CustomRichTextBox editor = Ui.Find<CustomRichTextBox>(layout, "rtbLabelText");
 				Assert.Same(editor, focused);
-				const string typed = "こんにちは 東京1, a first line long enough to wrap in the label\n¥100 Label";
+				const string typed = "こんにちは 東京1, a first line long enough to wrap in the label\n¥100 Label info@example-company.co.jp";
 				editor.SelectedText = typed;
 				// The caret moves onto the wrapped part of the first line.
 				editor.Select(typed.IndexOf("label"), 0);
@@ -80,8 +80,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel.Tests
 				ClickToolBar(layout, "tbbAlignmentRight");
 				editor.Select(typed.IndexOf("Label"), 0);
 				ClickToolBar(layout, "tbbAlignmentCenter");
-				// Ctrl+B on a word.
-				editor.Select(typed.IndexOf("Label"), 5);
+				// Ctrl+B on the last words; the address is wider than an unsized text box.
+				editor.Select(typed.IndexOf("Label"), typed.Length - typed.IndexOf("Label"));
 				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { new KeyEventArgs(Keys.Control | Keys.B) });
 				Assert.Equal(typed, editor.Text);
 
