@@ -368,7 +368,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		private void btnOpenFile_Click(object sender, System.EventArgs e)
 		{
 			OpenFileDialog dialog = new OpenFileDialog();
-			dialog.Filter = string.Format("データファイル(*{0};*{1};*{2})|*{0};*{1};*{2}", ".xls", ".xlsx", ".csv");
+			dialog.Filter = string.Format("データファイル(*{0};*{1};*{2})|*{0};*{1};*{2}", Common.FileExtensionExcel, Common.FileExtensionExcelNew, Common.FileExtensionCsv);
 
 			if(dialog.ShowDialog() != DialogResult.OK)
 			{
@@ -385,21 +385,21 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
 				switch(extension)
 				{
-					case ".xls":
-					case ".xlsx":
-					case ".csv":
+					case Common.FileExtensionExcel:
+					case Common.FileExtensionExcelNew:
+					case Common.FileExtensionCsv:
 					{
 						try
 						{
 							InitializeGrid();
 
-							if(extension == ".xls" || extension == ".xlsx")
+							if(extension == Common.FileExtensionExcel || extension == Common.FileExtensionExcelNew)
 							{
 								string[] sheets = fgImportData.LoadExcelSheetNames(dialog.FileName);
 								// Only the first sheet of a workbook is read.
 								fgImportData.LoadExcel(dialog.FileName, sheets[0], FileFlags.IncludeFixedCells);
 							}
-							else if(extension == ".csv")
+							else if(extension == Common.FileExtensionCsv)
 							{
 								// CSV files are read as Shift-JIS.
 								fgImportData.LoadGrid(dialog.FileName, FileFormatEnum.TextComma, FileFlags.IncludeFixedCells, System.Text.Encoding.GetEncoding("Shift-JIS"));

@@ -314,7 +314,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
           // ファイルダイアログのタイトル
           fileDialog.Title  = "パッとラベルデータファイルを開く";
           // 拡張子フィルタ
-          fileDialog.Filter = string.Format( "パッとラベルデータ(*{0})|*{0}", ".pld");
+          fileDialog.Filter = string.Format( "パッとラベルデータ(*{0})|*{0}", Common.FileExtensionPattoLabelData);
 
           // ファイルダイアログを表示し、戻り値が[OK]以外の場合は終了する
           if(fileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)

@@ -849,8 +849,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					SaveFileDialog saveFileDialog = new SaveFileDialog();
 					saveFileDialog.Title = "パッとラベルデータファイルの保存";
 					// This gives the filter "(*.pld)|*.pld".
-					saveFileDialog.Filter = $"パッとラベルデータ(*{".pld"})|*{".pld"}";
-					saveFileDialog.DefaultExt = ".pld";
+					saveFileDialog.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", Common.FileExtensionPattoLabelData);
+					saveFileDialog.DefaultExt = Common.FileExtensionPattoLabelData;
 					saveFileDialog.AddExtension = true;
 					if (saveFileDialog.ShowDialog() != DialogResult.OK)
 					{
@@ -873,8 +873,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				Cursor = Cursors.WaitCursor;
 				SaveFileDialog saveFileDialog = new SaveFileDialog();
 				saveFileDialog.Title = "パッとラベルデータファイルの保存";
-				saveFileDialog.Filter = $"パッとラベルデータ(*{".pld"})|*{".pld"}";
-				saveFileDialog.DefaultExt = ".pld";
+				saveFileDialog.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", Common.FileExtensionPattoLabelData);
+				saveFileDialog.DefaultExt = Common.FileExtensionPattoLabelData;
 				saveFileDialog.AddExtension = true;
 				if (saveFileDialog.ShowDialog() != DialogResult.OK)
 				{

@@ -500,7 +500,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					Refresh();
 					OpenFileDialog ofd = new OpenFileDialog();
 					ofd.Title = "パッとラベルデータファイルを開く";
-					ofd.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", ".pld");
+					ofd.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", Common.FileExtensionPattoLabelData);
 					if(ofd.ShowDialog() != DialogResult.OK)
 					{
 						OnBackButtonClick(new EventArgs());
@@ -853,8 +853,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				{
 					SaveFileDialog sfd = new SaveFileDialog();
 					sfd.Title = "パッとラベルデータファイルの保存";
-					sfd.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", ".pld");
-					sfd.DefaultExt = ".pld";
+					sfd.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", Common.FileExtensionPattoLabelData);
+					sfd.DefaultExt = Common.FileExtensionPattoLabelData;
 					sfd.AddExtension = true;
 					if(sfd.ShowDialog() != DialogResult.OK)
 					{
@@ -880,8 +880,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				//保存ダイアログ
 				SaveFileDialog sfd = new SaveFileDialog();
 				sfd.Title = "パッとラベルデータファイルの保存";
-				sfd.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", ".pld");
-				sfd.DefaultExt = ".pld";
+				sfd.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", Common.FileExtensionPattoLabelData);
+				sfd.DefaultExt = Common.FileExtensionPattoLabelData;
 				sfd.AddExtension = true;
 				if(sfd.ShowDialog() != DialogResult.OK)
 				{

@@ -450,7 +450,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				OpenFileDialog dlg = new OpenFileDialog();
 				dlg.Title = "テンプレートの追加";
 				// Gives the filter "テンプレートファイル(*.plt)|*.plt".
-				dlg.Filter = string.Format("テンプレートファイル(*{0})|*{0}", ".plt");
+				dlg.Filter = string.Format("テンプレートファイル(*{0})|*{0}", Common.FileExtensionTemplate);
 
 				// OKボタンがクリックされなかった場合は
 				if(dlg.ShowDialog() != DialogResult.OK) { return; }
@@ -537,7 +537,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			DirectoryInfo dirInfo = new DirectoryInfo(Common.TemplateDirectory);
 
 			// テンプレートディレクトリにあるシート情報をすべて取得する
-			foreach(FileInfo fileInfo in dirInfo.GetFiles(string.Format("*{0}", ".plt")))
+			foreach(FileInfo fileInfo in dirInfo.GetFiles(string.Format("*{0}", Common.FileExtensionTemplate)))
 			{
 				// A file that cannot be read as SheetData is skipped silently and not listed.
 				try
