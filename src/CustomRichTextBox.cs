@@ -635,9 +635,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
                 IntPtr henhmetafile = mf.GetHenhmetafile();
 
                 //Windows形式のMetaFile形式からRTF形式に変換する
-                uint _uInt = GdipEmfToWmfBits(henhmetafile, 0, null, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
-                byte[] arrBuffer = new byte[_uInt];
-                GdipEmfToWmfBits(henhmetafile, _uInt, arrBuffer, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
+                uint bufferSize = GdipEmfToWmfBits(henhmetafile, 0, null, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
+                byte[] arrBuffer = new byte[bufferSize];
+                GdipEmfToWmfBits(henhmetafile, bufferSize, arrBuffer, MM_ANISOTROPIC, EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
                 // The handle is the caller's once GetHenhmetafile has handed it out.
                 DeleteEnhMetaFile(henhmetafile);
 
@@ -837,7 +837,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
         #endregion
 
-        #region [ ProtrudeIsChar ]
+        #region [ IsProtrudeChar ]
         public bool IsProtrudeChar()
         {
             Size maxSize = GetRect().Size;

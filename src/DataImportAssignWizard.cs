@@ -172,7 +172,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 
                 rtfEditor = new CustomRichTextBox();
 
-				ImportColumnData data2;
+				ImportColumnData keptData;
 				switch(_menuFlowMode)
 				{
 					case MenuFlowModeStyle.ImportNew:
@@ -209,11 +209,11 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 							// A column picked before gets its placeholder turned back into a field
 							// where it stood; a newly picked column is appended to the end in
 							// black, left-aligned text.
-							data2 = this._keepImportColumnDatas.GetValue(data.Ordinal);
-							if (data2 != null)
+							keptData = this._keepImportColumnDatas.GetValue(data.Ordinal);
+							if (keptData != null)
 							{
 								rtfEditor.Replace(
-									data2.FieldStringBefore
+									keptData.FieldStringBefore
 									,data.FieldString);
 							}
 							else

@@ -289,7 +289,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			get
 			{
 				// The up-down range 1–500 gives 0.01–5.0, so 150 becomes 1.5.
-				return (float)(float)(this.nupZoomFactor.Value / new Decimal(100));
+				return (float)(this.nupZoomFactor.Value / 100);
 			}
 		}
 		#endregion

@@ -610,7 +610,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				return;
 
 			// フォント名、サイズをツールバーに設定する。
-			this.cboFontName.Items.AddRange((object[])Common.EnumFontName());
+			this.cboFontName.Items.AddRange(Common.EnumFontName());
 			// Shows the text box's starting font before any selection event has updated the
 			// controls. The handlers are detached meanwhile, as in rtbLabelText_SelectionChanged,
 			// so the font shown is not applied back to a label that SetData has already loaded.

@@ -348,24 +348,24 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 						break;
 
 					case MenuFlowModeStyle.New:
-						SheetData sheetData2 = _pattoLabelData.TemplateSheetData.Copy();
+						SheetData templateCopy = _pattoLabelData.TemplateSheetData.Copy();
 
 						// When checked, every label on the sheet gets the edited text; otherwise
 						// only the first label does and the rest keep the template's content.
 						if(chkApply.Checked)
 						{
-							foreach(LabelData labelData in sheetData2.LabelDatas)
+							foreach(LabelData labelData in templateCopy.LabelDatas)
 							{
 								labelData.Rtf = ctrlLabelEdit.Rtf;
 							}
 						}
 						else
 						{
-							LabelData labelData = sheetData2.LabelDatas[0];
+							LabelData labelData = templateCopy.LabelDatas[0];
 							labelData.Rtf = ctrlLabelEdit.Rtf;
 						}
 
-						_pattoLabelData.SheetDatas.Add(sheetData2);
+						_pattoLabelData.SheetDatas.Add(templateCopy);
 						break;
 				}
 			}

@@ -25,22 +25,22 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		static void Main() 
 		{
 			bool                 result;
-			Mutex                objReg4Multi;
+			Mutex                mutex;
 			
 			// The mutex name is the product name, so a second copy started by the same user finds
 			// it held and exits without showing a window.
-			objReg4Multi  = new Mutex(false, Application.ProductName);
+			mutex  = new Mutex(false, Application.ProductName);
 			
 			// A zero timeout makes this a non-blocking test of whether another instance already
 			// owns the mutex.
-			result = objReg4Multi.WaitOne(0, false);
+			result = mutex.WaitOne(0, false);
 			if( result ){
 				Application.Run(new MainManuForm());
 			}
 			// Keeps the mutex from being collected while the form runs; once collected it would be
 			// released and a second instance could start.
-			GC.KeepAlive(objReg4Multi);
-			objReg4Multi.Close();
+			GC.KeepAlive(mutex);
+			mutex.Close();
 		}
 
 

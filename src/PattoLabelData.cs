@@ -231,37 +231,37 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			}
 
 			// 差異の計算
-			int shiftSa = startIndex - firstIndex;
+			int shift = startIndex - firstIndex;
 
-			if (shiftSa > 0)
+			if (shift > 0)
 			{
 				// 差異が正の場合、つまり右方向へのシフト
 
 				// ラベルの最大搭載数が足りない場合は、シートを追加する。
 				for (int index = lastIndex; index >= firstIndex; index--)
 				{
-					while (index + shiftSa >= this.GetLabelMaxCount())
+					while (index + shift >= this.GetLabelMaxCount())
 					{
 						SheetData templateCopy = this._templateSheetData.Copy();
 						this._sheetDatas.Add(templateCopy);
 					}
 
 					LabelData fromLabel = this.GetLabelDataFromIndex(index);
-					LabelData toLabel = this.GetLabelDataFromIndex(index + shiftSa);
+					LabelData toLabel = this.GetLabelDataFromIndex(index + shift);
 
 					// 文字情報を移し替え
 					toLabel.Rtf = fromLabel.Rtf;
 					fromLabel.Clear();
 				}
 			}
-			else if (shiftSa < 0)
+			else if (shift < 0)
 			{
 				// 差異が負の場合、つまり左方向へのシフト
 
 				for (int index = firstIndex; index <= lastIndex; index++)
 				{
 					LabelData fromLabel = this.GetLabelDataFromIndex(index);
-					LabelData toLabel = this.GetLabelDataFromIndex(index + shiftSa);
+					LabelData toLabel = this.GetLabelDataFromIndex(index + shift);
 
 					// 文字情報を移し替え
 					toLabel.Rtf = fromLabel.Rtf;
@@ -270,22 +270,22 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			}
 
 			// 末尾の空シートを削除する
-			for (int shiftSaSheetIndex = this._sheetDatas.Count - 1; shiftSaSheetIndex >= 0; shiftSaSheetIndex--)
+			for (int sheetIndex = this._sheetDatas.Count - 1; sheetIndex >= 0; sheetIndex--)
 			{
-				SheetData sheet = this._sheetDatas[shiftSaSheetIndex];
+				SheetData sheet = this._sheetDatas[sheetIndex];
 
 				// シートが完全に何もない場合、シートを削除する
-				bool shouldNothingSheet = true;
+				bool isEmptySheet = true;
 				foreach (LabelData label in sheet.LabelDatas)
 				{
 					if (!label.IsEmpty())
 					{
-						shouldNothingSheet = false;
+						isEmptySheet = false;
 						break;
 					}
 				}
 
-				if (shouldNothingSheet)
+				if (isEmptySheet)
 				{
 					this._sheetDatas.Remove(sheet);
 				}
@@ -295,7 +295,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				}
 			}
 
-			return shiftSa;
+			return shift;
 		}
 
 		/// <summary>

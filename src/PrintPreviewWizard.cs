@@ -525,13 +525,13 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				PaperSize paperSize = new PaperSize(string.Format("{0} ( {1} × {2} mm )", templateSheetData.ProductNumber, width, height), Convert.ToInt32(Unit.MillimeterToInch(width) * 100f), Convert.ToInt32(Unit.MillimeterToInch(height) * 100f));
 				// A size the printer already defines with the same dimensions is used instead of
 				// the custom one, so the driver gets one of its own paper sizes.
-				foreach (System.Drawing.Printing.PaperSize paperSize2 in printPreviewDocument.DefaultPageSettings.PrinterSettings.PaperSizes)
+				foreach (PaperSize printerPaperSize in printPreviewDocument.DefaultPageSettings.PrinterSettings.PaperSizes)
 				{
-					if (paperSize2.Width != paperSize.Width || paperSize2.Height != paperSize.Height)
+					if (printerPaperSize.Width != paperSize.Width || printerPaperSize.Height != paperSize.Height)
 					{
 						continue;
 					}
-					paperSize = paperSize2;
+					paperSize = printerPaperSize;
 					break;
 				}
 				printPreviewDocument.DefaultPageSettings.PaperSize = paperSize;
@@ -598,8 +598,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				_printStartPosition = printStartPositionForm.LabelSelectedIndex;
 				// A result of 0 means nothing changed. Otherwise the sheet count may differ, so
 				// StartPage is clamped to the last existing sheet.
-				int num = _printPattoLabelData.ShiftLabelStartPosition(_printStartPosition);
-				if (num == 0)
+				if (_printPattoLabelData.ShiftLabelStartPosition(_printStartPosition) == 0)
 				{
 					return;
 				}

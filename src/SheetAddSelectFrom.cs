@@ -161,7 +161,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		/// <summary>
 		/// 選択されたシートの追加方法を取得します。
 		/// </summary>
-		public AddSelectStyle AddSelec
+		public AddSelectStyle AddSelect
 		{
 			get { return this.optNew.Checked ? AddSelectStyle.New : AddSelectStyle.Copy; }
 		}

@@ -518,11 +518,11 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				// ストリームの内容を逆シリアライズしてメモリストリームに格納し、
 				// ストリームを閉じます。
 
-				SheetData obj = (SheetData) formatter.Deserialize(stream);
+				SheetData copiedTarget = (SheetData) formatter.Deserialize(stream);
 				// The copy starts with no label selected, whatever the source had selected.
-				obj._labelSelectedIndex = -1;
+				copiedTarget._labelSelectedIndex = -1;
 
-				return obj;
+				return copiedTarget;
 			}
 			finally
 			{
@@ -596,7 +596,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 		/// </summary>
 		/// <param name="graphics">Graphicsオブジェクト</param>
 		/// <param name="isPreview">印刷プレビューの場合true、実際に印刷する場合はfalse</param>
-		public void PrintSheet(Graphics graphics,float printPositionLeftLeft,float printPositionLeftTop, bool isPreview)
+		public void PrintSheet(Graphics graphics,float printPositionLeft,float printPositionTop, bool isPreview)
 		{
 			GraphicsEx gx = new GraphicsEx(graphics);
 			gx.PageUnit = GraphicsUnit.Millimeter;
@@ -612,8 +612,8 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 						// Print offsets are passed in by the caller and are added in millimetres,
 						// unscaled, unlike the preview which multiplies by the zoom factor.
 						RectangleF rectWithMargin = new RectangleF(
-							printPositionLeftLeft + labelData.Left,
-							printPositionLeftTop + labelData.Top,
+							printPositionLeft + labelData.Left,
+							printPositionTop + labelData.Top,
 							labelData.Width,
 							labelData.Height);
 

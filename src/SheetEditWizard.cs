@@ -683,13 +683,13 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				
 				PushUnDoStack();
 
-				if(sheetAddSelectFrom.AddSelec == AddSelectStyle.Copy)
+				if(sheetAddSelectFrom.AddSelect == AddSelectStyle.Copy)
 				{
 					int index = _pattoLabelData.SheetSelectedIndex + 1;
 					SheetData sheetData = _pattoLabelData.SheetSelectedItem.Copy();
 					_pattoLabelData.SheetDatas.Insert(index	, sheetData);
 				}
-				else if(sheetAddSelectFrom.AddSelec == AddSelectStyle.New)
+				else if(sheetAddSelectFrom.AddSelect == AddSelectStyle.New)
 				{
 					int index = _pattoLabelData.SheetSelectedIndex + 1;
 					SheetData sheetData = _pattoLabelData.TemplateSheetData.Copy();

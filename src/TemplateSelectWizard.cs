@@ -595,7 +595,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 					// テンプレート情報を表示する
 					lblProductNumber.Text		= sheetData.ProductNumber;
 					lblTemplateInfomation.Text	= sheetData.SheetInformation;
-					sheetPreview.SheetData		= (SheetData)lstTemplateList.SelectedItem;
+					sheetPreview.SheetData		= sheetData;
 				}
 				else// テンプレートが何も選択されていない場合は
 				{

@@ -464,11 +464,9 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 			{
 				this.Cursor = Cursors.WaitCursor;
 
-				bool retVal;
-				retVal = this._wizardFlowManager.Back();
 				// Back returns false when there is no earlier step, and the wizard then closes and
 				// hands control back to its caller.
-				if (retVal == false)
+				if (!this._wizardFlowManager.Back())
 				{
 					DialogResult = DialogResult.None;
 					DialogResult = DialogResult.Ignore;	// No,Cancelとかぶらないように！
