@@ -35,7 +35,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				_fontName = new System.Collections.ArrayList();
 
 				System.Collections.ArrayList vertInstalledFonts = new System.Collections.ArrayList();
-				System.Collections.ArrayList vertNomalInstalledFonts = new System.Collections.ArrayList();
+				System.Collections.ArrayList normalInstalledFonts = new System.Collections.ArrayList();
                 
 				System.Drawing.Text.InstalledFontCollection fonts = new System.Drawing.Text.InstalledFontCollection();
 
@@ -47,12 +47,12 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 						// The "@"-prefixed vertical names are collected but never added to the
 						// result.
 						vertInstalledFonts.Add("@" + ff.Name); // 縦書用
-						vertNomalInstalledFonts.Add(ff.Name); // 縦書用以外
+						normalInstalledFonts.Add(ff.Name); // 縦書用以外
 					}
 				}
 
 				// 縦書用以外を追加
-				_fontName.AddRange(vertNomalInstalledFonts);
+				_fontName.AddRange(normalInstalledFonts);
 			}
 
 			return (string[])_fontName.ToArray(typeof(string));
