@@ -847,7 +847,7 @@ namespace CaltaLor.ZenmeRel.PattoLabel
 				{
 					SaveFileDialog saveFileDialog = new SaveFileDialog();
 					saveFileDialog.Title = "パッとラベルデータファイルの保存";
-					// This gives the filter "(*.pld)|*.pld".
+					// This gives the filter "パッとラベルデータ(*.pld)|*.pld".
 					saveFileDialog.Filter = string.Format("パッとラベルデータ(*{0})|*{0}", Common.FileExtensionPattoLabelData);
 					saveFileDialog.DefaultExt = Common.FileExtensionPattoLabelData;
 					saveFileDialog.AddExtension = true;
